@@ -1,0 +1,16 @@
+using UnityEngine;
+
+namespace CTI
+{
+    public static class CTI_Utils
+    {
+        public static void SetTranslucentLightingFade(float TranslucentLightingRange, float FadeLengthFactor)
+        {
+            TranslucentLightingRange *= 0.9f;
+            float f3 = TranslucentLightingRange * FadeLengthFactor;
+            // Y simplifies to 2·range²·factor, e.g. range 10 and factor 0.25 give range 9 and the
+            // vector (81, 40.5). A factor of 0 makes y NaN.
+            Shader.SetGlobalVector("_CTI_TransFade", new Vector2(TranslucentLightingRange * TranslucentLightingRange, f3 * f3 * (TranslucentLightingRange / f3 * 2f)));
+        }
+    }
+}
