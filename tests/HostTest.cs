@@ -1,0 +1,47 @@
+using UnityEngine;
+using Xunit;
+
+// The scripts share statics, so the tests run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// Each test starts from a fresh host and keeps its own clock of game time.
+/// </summary>
+public abstract class HostTest
+{
+    float now;
+
+    protected HostTest()
+    {
+        Fresh();
+    }
+
+    protected void Fresh()
+    {
+        Host.Reset();
+        now = 0;
+    }
+
+    /// <summary>
+    /// Runs frames until the given seconds since the test's start.
+    /// </summary>
+    protected void To(float seconds)
+    {
+        Host.Run(seconds - now);
+        now = seconds;
+    }
+
+    protected void LoadsAt(float seconds, string scene)
+    {
+        To(seconds - 0.1f);
+        Assert.Null(Host.Scene);
+        To(seconds + 0.1f);
+        Assert.Equal(scene, Host.Scene);
+    }
+
+    protected static void Facing(Quaternion expected, Quaternion actual)
+    {
+        Vector3 forward = new Vector3(0, 0, 1), up = new Vector3(0, 1, 0);
+        Assert.True((expected * forward - actual * forward).magnitude < 1e-3f && (expected * up - actual * up).magnitude < 1e-3f);
+    }
+}
