@@ -14,7 +14,7 @@ public class BuildingDoor : MonoBehaviour
     public AudioSource locked;
     public GameObject thunder;
     /// <summary>
-    /// Static so ElectricLever can check it without a reference. Start does not reset it.
+    /// Static so ElectricLever can check it without a reference.
     /// </summary>
     public static bool unlocked;
 
@@ -23,6 +23,7 @@ public class BuildingDoor : MonoBehaviour
     {
         itemText.text = "";
         infoText.text = "";
+        unlocked = false;
     }
 
     // Update is called once per frame

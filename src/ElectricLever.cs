@@ -16,7 +16,7 @@ public class ElectricLever : MonoBehaviour
     public Material greenLight;
     public AudioSource down;
     /// <summary>
-    /// Static so ElevatorButton can read it without a reference. Start does not reset it.
+    /// Static so ElevatorButton can read it without a reference.
     /// </summary>
     public static bool leverPulled;
     public GameObject elevatorLight;
@@ -27,6 +27,7 @@ public class ElectricLever : MonoBehaviour
         // infoText is not cleared here. It must start empty, or the "Get inside" hint never shows.
         itemText.text = "";
         elevatorLight.SetActive(false);
+        leverPulled = false;
     }
 
     // Update is called once per frame

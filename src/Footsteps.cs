@@ -100,22 +100,22 @@ public class Footsteps : MonoBehaviour
                 {
                     if (soundRNG == 1)
                     {
-                        normal_step1.Play();
+                        wood_step1.Play();
                     }
 
                     if (soundRNG == 2)
                     {
-                        normal_step2.Play();
+                        wood_step2.Play();
                     }
 
                     if (soundRNG == 3)
                     {
-                        normal_step3.Play();
+                        wood_step3.Play();
                     }
 
                     if (soundRNG == 4)
                     {
-                        normal_step4.Play();
+                        wood_step4.Play();
                     }
                 }
 

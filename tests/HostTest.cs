@@ -10,6 +10,7 @@ using Xunit;
 public abstract class HostTest
 {
     float now;
+    protected GameObject cam, player;
 
     protected HostTest()
     {
@@ -20,6 +21,21 @@ public abstract class HostTest
     {
         Host.Reset();
         now = 0;
+        Pause.isPaused = false;
+        cam = new GameObject("camera") { tag = "MainCamera" };
+        player = new GameObject("player") { tag = "Player" };
+    }
+
+    /// <summary>
+    /// The camera comes in range, E is pressed, and the camera leaves.
+    /// </summary>
+    protected void Use(Component target)
+    {
+        Host.Enter(cam, target.gameObject);
+        Host.Run(0.1f);
+        Host.Press(KeyCode.E);
+        Host.Frame();
+        Host.Exit(cam, target.gameObject);
     }
 
     /// <summary>

@@ -142,7 +142,6 @@ public class MenuTests : HostTest
         Door_A door = Host.Spawn<Door_A>();
         Host.Spawn<Flashlight>();
         Host.Spawn<loadingMenu>();
-        GameObject cam = new GameObject("cam") { tag = "MainCamera" };
         Host.Frame();
         Host.Enter(cam, door.gameObject);
         Host.Run(0.1f);
