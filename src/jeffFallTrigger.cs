@@ -21,6 +21,7 @@ public class jeffFallTrigger : MonoBehaviour
     void Start()
     {
         fVolume = 0;
+        fireActive = false;
     }
 
     void Update()
@@ -47,7 +48,7 @@ public class jeffFallTrigger : MonoBehaviour
             danger.SetActive(true);
             jtkFX.SetActive(true);
             jtkFX2.SetActive(true);
-            // Static flag, set here and never cleared in this script.
+            // Static flag, set here and cleared in Start.
             fireActive = true;
             fireAMB.SetActive(true);
         }

@@ -30,6 +30,8 @@ public class ValvePiece : MonoBehaviour
         // Each pipe's Start resets the shared counter, so every pipe must start before any is
         // turned.
         ValveCounter = 0;
+        ValveConnector.ValveConnected = false;
+        attacking = false;
     }
 
     void Update()

@@ -6,12 +6,9 @@ using Xunit;
 
 public class DeepTests : HostTest
 {
-    static void Hidden(params GameObject[] objects)
+    public DeepTests()
     {
-        foreach (GameObject o in objects)
-        {
-            o.SetActive(false);
-        }
+        ValvePiece.attacking = false;
     }
 
     [Fact]
@@ -213,25 +210,6 @@ public class DeepTests : HostTest
         Assert.InRange(encounter.Pvalue - before, 0.5f, 0.6f);
         LoadsAt(9.87f, "Deathscreen(1)");
         Assert.False(player.active);
-    }
-
-    GameObject area;
-
-    JeffMovement Jeff()
-    {
-        ValvePiece.attacking = false;
-        JeffMovement jeff = Host.Spawn<JeffMovement>();
-        jeff.ai = jeff.gameObject.AddComponent<NavMeshAgent>();
-        jeff.player = player.transform;
-        jeff.sightDistance = 20;
-        jeff.spotted.SetActive(false);
-        player.AddComponent<Collider>();
-        player.transform.position = new Vector3(0, 0, 10);
-        Host.Spawn<Flashlight>();
-        area = Host.Spawn<jeffArea>().gameObject;
-        Host.Enter(player, area);
-        Host.Run(0.1f);
-        return jeff;
     }
 
     [Fact]

@@ -1,4 +1,5 @@
 using UnityEngine;
+using UnityEngine.AI;
 using Xunit;
 
 // The scripts share statics, so the tests run one at a time.
@@ -55,9 +56,38 @@ public abstract class HostTest
         Assert.Equal(scene, Host.Scene);
     }
 
+    protected static void Hidden(params GameObject[] objects)
+    {
+        foreach (GameObject o in objects)
+        {
+            o.SetActive(false);
+        }
+    }
+
     protected static void Facing(Quaternion expected, Quaternion actual)
     {
         Vector3 forward = new Vector3(0, 0, 1), up = new Vector3(0, 1, 0);
         Assert.True((expected * forward - actual * forward).magnitude < 1e-3f && (expected * up - actual * up).magnitude < 1e-3f);
+    }
+
+    protected GameObject area;
+
+    /// <summary>
+    /// Jeff roaming, the player 10 ahead of him inside the area, and the flashlight off.
+    /// </summary>
+    protected JeffMovement Jeff()
+    {
+        JeffMovement jeff = Host.Spawn<JeffMovement>();
+        jeff.ai = jeff.gameObject.AddComponent<NavMeshAgent>();
+        jeff.player = player.transform;
+        jeff.sightDistance = 20;
+        jeff.spotted.SetActive(false);
+        player.AddComponent<Collider>();
+        player.transform.position = new Vector3(0, 0, 10);
+        Host.Spawn<Flashlight>();
+        area = Host.Spawn<jeffArea>().gameObject;
+        Host.Enter(player, area);
+        Host.Run(0.1f);
+        return jeff;
     }
 }

@@ -233,14 +233,6 @@ public class MenuTests : HostTest
         Assert.Equal("[1]Tutorial", Host.Scene);
     }
 
-    static void Hidden(params GameObject[] objects)
-    {
-        foreach (GameObject o in objects)
-        {
-            o.SetActive(false);
-        }
-    }
-
     /// <summary>
     /// The game-over screen is up, blood plays, the fear track fades at 0.05 per second from 0.3,
     /// the flash is set and the cursor is free.
