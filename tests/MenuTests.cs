@@ -234,13 +234,17 @@ public class MenuTests : HostTest
     }
 
     /// <summary>
-    /// The game-over screen is up, blood plays, the fear track fades at 0.05 per second from 0.3,
-    /// the flash is set and the cursor is free.
+    /// The game-over screen, hidden until the given second, is up 2 s later: blood plays, the fear
+    /// track has faded at 0.05 per second from 0.3, the flash is set and the cursor is free.
     /// </summary>
-    static void GameOver(GameObject gameover, GameObject redFlash, AudioSource blood, AudioSource fear, Animator bloodAnim, float secondsFading)
+    void GameOver(float at, GameObject gameover, GameObject redFlash, AudioSource blood, AudioSource fear, Animator bloodAnim)
     {
+        Hidden(gameover, redFlash);
+        To(at - 0.1f);
+        Assert.False(gameover.active);
+        To(at + 2);
         Assert.True(gameover.active && redFlash.active && blood.isPlaying);
-        Assert.InRange(fear.volume, 0.28f - 0.05f * secondsFading, 0.32f - 0.05f * secondsFading);
+        Assert.InRange(fear.volume, 0.18f, 0.22f);
         Assert.Contains("flash", bloodAnim.triggers);
         Assert.True(Cursor.visible);
         Assert.Equal(CursorLockMode.None, Cursor.lockState);
@@ -250,11 +254,7 @@ public class MenuTests : HostTest
     public void Job08_DeathScreensRunToGameOverAndOfferRetryAndMenu()
     {
         jumpscare1 first = Host.Spawn<jumpscare1>();
-        Hidden(first.gameover, first.redFlash);
-        To(5.85f);
-        Assert.False(first.gameover.active);
-        To(7.95f);
-        GameOver(first.gameover, first.redFlash, first.blood, first.fear, first.bloodAnim, 2);
+        GameOver(5.95f, first.gameover, first.redFlash, first.blood, first.fear, first.bloodAnim);
         first.Retry();
         Assert.Equal("Loading(2)", Host.Scene);
         first.Menu();
@@ -262,21 +262,13 @@ public class MenuTests : HostTest
 
         Fresh();
         jumpscare2 second = Host.Spawn<jumpscare2>();
-        Hidden(second.gameover, second.redFlash);
-        To(1.63f);
-        Assert.False(second.gameover.active);
-        To(3.73f);
-        GameOver(second.gameover, second.redFlash, second.blood, second.fear, second.bloodAnim, 2);
+        GameOver(1.73f, second.gameover, second.redFlash, second.blood, second.fear, second.bloodAnim);
         second.Retry();
         Assert.Equal("Loading(4)", Host.Scene);
 
         Fresh();
         jumpscare3 third = Host.Spawn<jumpscare3>();
-        Hidden(third.gameover, third.redFlash);
-        To(1.1f);
-        Assert.False(third.gameover.active);
-        To(3.2f);
-        GameOver(third.gameover, third.redFlash, third.blood, third.fear, third.bloodAnim, 2);
+        GameOver(1.2f, third.gameover, third.redFlash, third.blood, third.fear, third.bloodAnim);
         third.Retry();
         Assert.Equal("Loading(3)", Host.Scene);
     }
