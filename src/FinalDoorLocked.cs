@@ -71,20 +71,19 @@ public class FinalDoorLocked : MonoBehaviour
                 interact = false;
                 alreadyPressed = true;
                 itemText.text = "";
-            }
 
-            // pressed guards the coroutine so the sequence starts only once. It runs even when
-            // paused, because this check sits outside the pause test.
-            if (pressed == false)
-            {
-                StartCoroutine(end());
-                pressed = true;
-            }
+                // pressed guards the coroutine so the sequence starts only once.
+                if (pressed == false)
+                {
+                    StartCoroutine(end());
+                    pressed = true;
+                }
 
-            crosshair.SetActive(false);
-            pauseBlock.SetActive(true);
-            noFL.SetActive(false);
-            noFLtext.SetActive(false);
+                crosshair.SetActive(false);
+                pauseBlock.SetActive(true);
+                noFL.SetActive(false);
+                noFLtext.SetActive(false);
+            }
         }
 
         music.volume = Mvolume;

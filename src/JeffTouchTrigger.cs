@@ -24,6 +24,8 @@ public class JeffTouchTrigger : MonoBehaviour
             // Gives 1 to 7, using the same point table as JeffMovement. The two tables need to
             // stay in sync.
             posRNG = Random.Range(1, 8);
+            // JeffMovement moves the marker from its own posRNG every frame, so it takes this pick.
+            GetComponent<JeffMovement>().posRNG = posRNG;
             if (posRNG == 1)
             {
                 randomPos.transform.position = new Vector3(-283.19f, 1.95f, 82.06f);

@@ -78,7 +78,7 @@ public class ValvePiece : MonoBehaviour
                     {
                         interact = true;
 
-                        if (ValveConnector.ValveConnected == true)
+                        if (connected == true)
                         {
                             connected = false;
                             valve.SetActive(false);

@@ -88,6 +88,7 @@ public class DeepTests : HostTest
         Spots<Lever1>(16, lever => lever.lever.transform);
         Spots<Valve>(3, valve => valve.transform);
         JeffTouchTrigger jeff = Host.Spawn<JeffTouchTrigger>();
+        jeff.gameObject.AddComponent<JeffMovement>();
         HashSet<Vector3> points = new HashSet<Vector3>();
         for (int seed = 0; seed < 100; seed++)
         {
@@ -268,6 +269,23 @@ public class DeepTests : HostTest
         Host.Frame();
         Assert.True(jeff.aggressive);
         ValvePiece.attacking = false;
+    }
+
+    [Fact]
+    public void JeffHeadsForThePointPickedAtTheMarker()
+    {
+        JeffMovement jeff = Jeff();
+        JeffTouchTrigger touch = jeff.gameObject.AddComponent<JeffTouchTrigger>();
+        touch.randomPos = jeff.randomPos;
+        jeff.randomPos.tag = "RandomPosition";
+        Vector3 before = jeff.randomPos.position;
+        Random.InitState(1);
+        Host.Enter(jeff.gameObject, jeff.randomPos.gameObject);
+        Vector3 picked = jeff.randomPos.position;
+        Assert.NotEqual(before, picked);
+        Host.Run(0.1f);
+        Assert.Equal(picked, jeff.randomPos.position);
+        Assert.Equal(picked, jeff.ai.destination);
     }
 
     [Fact]

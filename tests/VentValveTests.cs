@@ -150,6 +150,30 @@ public class VentValveTests : HostTest
         LoadsAt(22.22f, "[3]Ending");
     }
 
+    [Fact]
+    public void FinalDoorIgnoresEWhilePausedAndEndsOnceResumed()
+    {
+        Pause pause = Host.Spawn<Pause>();
+        FinalDoorLocked door = Host.Spawn<FinalDoorLocked>();
+        pause.pauseBlocker = door.pauseBlock;
+        Hidden(door.pauseBlock);
+        Host.Frame();
+        Host.Enter(cam, door.gameObject);
+        Host.Run(0.1f);
+        Host.Press(KeyCode.Escape);
+        Host.Frame();
+        Host.Press(KeyCode.E);
+        Host.Frame();
+        Assert.False(door.pressed || door.pauseBlock.active);
+        Assert.True(door.crosshair.active && door.noFL.active && door.noFLtext.active);
+        Host.Press(KeyCode.Escape);
+        Host.Frame();
+        Host.Press(KeyCode.E);
+        Host.Frame();
+        Assert.True(door.pressed && door.pauseBlock.active);
+        Assert.Equal("This Door is Locked", door.infoText.text);
+    }
+
     ValvePiece[] pipes;
     Valve valve;
 
@@ -249,6 +273,23 @@ public class VentValveTests : HostTest
         Assert.Contains("open", pipes[0].gate.triggers);
         Assert.True(pipes[0].gateOpening.isPlaying);
         Assert.False(pipes[0].jeff.active || pipes[0].valveCounterObj.active || pipes[0].music.isPlaying);
+    }
+
+    [Fact]
+    public void AFinishedPipeLeavesTheValveThatAnotherPipeHolds()
+    {
+        Section();
+        Use(valve);
+        Press(pipes[0]);
+        Host.Run(2.6f);
+        Press(pipes[0]);
+        Press(pipes[1]);
+        Press(pipes[0]);
+        Assert.Equal("This pipe is already turned", pipes[0].infoText.text);
+        Assert.True(ValveConnector.ValveConnected && pipes[1].valve.active);
+        Host.Run(2.6f);
+        Press(pipes[1]);
+        Assert.False(ValveConnector.ValveConnected || pipes[1].valve.active);
     }
 
     [Fact]
