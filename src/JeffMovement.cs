@@ -41,9 +41,9 @@ public class JeffMovement : MonoBehaviour
         Vector3 direction = (player.position - transform.position).normalized;
         RaycastHit Hit;
 
-        // Only counts when the flashlight is on. Any hit within sightDistance counts, whatever was
-        // hit.
-        if (Physics.Raycast(transform.position + raycastOffset, direction, out Hit, sightDistance) && Flashlight.light == true)
+        // Only counts when the flashlight is on and the first hit within sightDistance is the
+        // player, so a wall in between blocks sight.
+        if (Physics.Raycast(transform.position + raycastOffset, direction, out Hit, sightDistance) && Hit.collider.CompareTag("Player") && Flashlight.light == true)
         {
             if (jeffArea.inArea == true)
             {

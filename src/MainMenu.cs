@@ -31,9 +31,9 @@ public class MainMenu : MonoBehaviour
     {
         music.volume = musicVol;
 
-        // The cursor is forced free and visible every frame, overriding any lock left by a
-        // previous scene.
-        Cursor.visible = true;
+        // The cursor is forced free every frame, overriding any lock left by a previous scene, and
+        // visible until StartGame hides it for the fade.
+        Cursor.visible = !started;
         Cursor.lockState = CursorLockMode.None;
 
         if(started){

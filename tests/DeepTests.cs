@@ -258,7 +258,13 @@ public class DeepTests : HostTest
         jeff.sightDistance = 20;
         Host.Run(0.5f);
         Assert.False(jeff.aggressive);
+        GameObject wall = new GameObject("wall");
+        wall.AddComponent<Collider>().size = new Vector3(20, 20, 1);
+        wall.transform.position = new Vector3(0, 0, 5);
         Host.Enter(player, area);
+        Host.Run(0.1f);
+        Assert.False(jeff.aggressive);
+        wall.SetActive(false);
         Host.Run(0.1f);
         Assert.True(jeff.aggressive);
 
