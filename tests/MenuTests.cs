@@ -203,9 +203,7 @@ public class MenuTests : HostTest
     {
         Intro intro = Host.Spawn<Intro>();
         intro.objective.text = intro.underobjective.text = intro.infoText.text = intro.itemText.text = "text";
-        intro.jeff.SetActive(false);
-        intro.black.SetActive(false);
-        intro.dialogue.SetActive(false);
+        Hidden(intro.jeff, intro.black, intro.dialogue);
         Host.Frame();
         Assert.All(new[] { intro.objective, intro.underobjective, intro.infoText, intro.itemText }, t => Assert.Equal("", t.text));
         To(10.9f);

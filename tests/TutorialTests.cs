@@ -150,10 +150,7 @@ public class TutorialTests : HostTest
     {
         ElevatorTransition ride = Host.Spawn<ElevatorTransition>();
         ride.elevatorDoor.SetTrigger("open");
-        foreach (GameObject hidden in new[] { ride.Barrier, ride.darkness, ride.blackscreen, ride.pauseBlocker })
-        {
-            hidden.SetActive(false);
-        }
+        Hidden(ride.Barrier, ride.darkness, ride.blackscreen, ride.pauseBlocker);
         Host.Frame();
         Host.Enter(player, ride.gameObject);
         Assert.Equal("close", string.Join(",", ride.elevatorDoor.triggers));
