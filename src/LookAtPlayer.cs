@@ -17,8 +17,8 @@ public class LookAtPlayer : MonoBehaviour
     {
         // The target's height is replaced with the enemy's own, so the enemy turns only around the
         // vertical axis and never tilts.
-        Vector3 targetw = target.position;
-        targetw.y = enemylocation.position.y;
-        enemylocation.LookAt(targetw);
+        Vector3 targetPosition = target.position;
+        targetPosition.y = enemylocation.position.y;
+        enemylocation.LookAt(targetPosition);
     }
 }
