@@ -35,7 +35,7 @@ public class DeepKey : MonoBehaviour
         }
         if (Kposition == 3)
         {
-            gameObject.transform.transform.position = new Vector3(-321.75f, 1.278f, 173.199f);
+            gameObject.transform.position = new Vector3(-321.75f, 1.278f, 173.199f);
         }
         if (Kposition == 8) //--------encore right
         {

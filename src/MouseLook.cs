@@ -33,8 +33,7 @@ public class MouseLook : MonoBehaviour
     /// </summary>
     public void SaveSens()
     {
-        float SensValue = SensSlider.value;
-        PlayerPrefs.SetFloat("SensValue", SensValue);
+        PlayerPrefs.SetFloat("SensValue", SensSlider.value);
         LoadSens();
     }
     private void LoadSens()

@@ -30,7 +30,7 @@ public class Settings : MonoBehaviour
 
         if (PlayerPrefs.HasKey("VolumeValue"))
         {
-            float LoadedVolume = PlayerPrefs.GetFloat("VolumeValue");
+            PlayerPrefs.GetFloat("VolumeValue");
         }
         else
         {
@@ -69,8 +69,7 @@ public class Settings : MonoBehaviour
 
     public void SaveVolume()
     {
-        float volumeValue = volumeSlider.value;
-        PlayerPrefs.SetFloat("VolumeValue", volumeValue);
+        PlayerPrefs.SetFloat("VolumeValue", volumeSlider.value);
         LoadVolume();
     }
 
