@@ -54,7 +54,7 @@ public class Ending : MonoBehaviour
         // The target position is read once. Later movement of target is not followed.
         ai.destination = target.position;
         yield return new WaitForSeconds(5.5f);
-        // Until 988, every AudioSource not set to ignore listener pause stays silent.
+        // For the next 7.5 s, every AudioSource not set to ignore listener pause stays silent.
         AudioListener.pause = true; //sound editing
         blackscreen.SetActive(true);
         yield return new WaitForSeconds(1.5f);
